@@ -1,0 +1,38 @@
+using UnityEngine;
+using System; 
+using System.Collections; 
+using System.Collections.Generic; 
+using Boo.Lang; 
+using Boo.Lang.Runtime;
+using UnityScript.Lang;
+
+[Serializable]
+public class PoliceCrashController : MonoBehaviour
+{
+	private GameObject mainGO;
+
+	public virtual void Start()
+	{
+		mainGO = GameObject.Find("MainGO");
+	}
+
+	/// <summary>
+	/// Stops the timer when a contact hits "Collider_BottomAI", but only on level 6.
+	/// </summary>
+	public virtual void OnCollisionEnter(Collision collision)
+{
+	IEnumerator enumerator = collision.contacts.GetEnumerator();
+	while (enumerator.MoveNext())
+	{
+		ContactPoint pccont = (ContactPoint) enumerator.Current;
+		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(pccont.otherCollider, "name"), "Collider_BottomAI") && Globals.curLevel == 6)
+		{
+			((MainGame)((mainGO.GetComponent("MainGame"))as MainGame)).StopTimer();
+		}
+	}
+}
+
+	public void Main()
+	{
+	}
+}
