@@ -143,6 +143,15 @@ public class IntroCamController : MonoBehaviour {
 		Globals.isMute = false;
 	}
 
+	/// <summary>
+	/// Moves the instructions on to step two and waits for the player's input.
+	/// </summary>
+	public virtual void InitInstructions2()
+	{
+		curInstructionStep = 2;
+		waitingForInput = true;
+	}
+
 	public virtual void KillBars()
 	{
 		UnityEngine.Object.Destroy(blackBarTop);

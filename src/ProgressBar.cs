@@ -51,7 +51,7 @@ public class ProgressBar : MonoBehaviour
         // shifted left by half its 40 px width so that it is centred on its time. For example,
         // gold 30 and bronze 60 give 300 - 300 - 20 = -20, which centres the gold mark mid-bar.
         float goldPos = goldTime / bronzeTime * (float) progressBarWidth - (float) progressBarWidth / 2f - (float) barWidth / 2f;
-        float silverPos = goldTime / silverTime * (float) progressBarWidth - (float) progressBarWidth / 2f - (float) barWidth / 2f;
+        float silverPos = silverTime / bronzeTime * (float) progressBarWidth - (float) progressBarWidth / 2f - (float) barWidth / 2f;
         // Bronze always sits centred on the right end, at 300 - 20 = 280.
         int bronzePos = progressBarWidth / 2 - barWidth / 2;
         progressGold.pixelInset = new Rect(goldPos, (float) barYPos, (float) barWidth, (float) barHeight);
