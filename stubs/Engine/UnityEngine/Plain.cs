@@ -82,7 +82,7 @@ namespace UnityEngine
 
 	public class ParticleEmitter : Component
 	{
-		public bool emit = true;
+		public bool emit;
 	}
 
 	public class Font : Object { }
@@ -119,8 +119,15 @@ namespace UnityEngine
 
 	public static class Screen
 	{
-		public static bool fullScreen, lockCursor;
+		private static bool full;
+		public static bool lockCursor;
 		public static int width = 960, height = 600;
+
+		public static bool fullScreen
+		{
+			get { return full; }
+			set { full = value; Player.Print("fullScreen " + value); }
+		}
 	}
 
 	public enum QualityLevel { Fastest, Fast, Simple, Good, Beautiful, Fantastic }

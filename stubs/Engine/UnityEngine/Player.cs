@@ -338,6 +338,7 @@ namespace UnityEngine
 
 		private static string Describe(object value)
 		{
+			if (value is Material m) return "Material(" + Describe(m.mainTexture) + ")";
 			if (value is Object o) return o ? o.name ?? o.GetType().Name : "null";
 			if (value is float f) return f.ToString("0.###", CultureInfo.InvariantCulture);
 			if (value is string str) return "\"" + str + "\"";

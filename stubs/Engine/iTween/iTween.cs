@@ -143,12 +143,11 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>The named ease curves, from 0 at the start to 1 at the end; easeOutExpo when none is named.</summary>
+	/// <summary>The named ease curves, from 0 at the start to 1 at the end; linear when none is named.</summary>
 	private float Ease(float p)
 	{
-		switch ((args["easetype"] as string ?? "easeOutExpo").ToLowerInvariant())
+		switch ((args["easetype"] as string ?? "linear").ToLowerInvariant())
 		{
-			case "linear": return p;
 			case "spring": return (MathF.Sin(p * MathF.PI * (0.2f + 2.5f * p * p * p)) * MathF.Pow(1 - p, 2.2f) + p) * (1 + 1.2f * (1 - p));
 			case "easeinquad": return p * p;
 			case "easeoutquad": return p * (2 - p);
@@ -161,7 +160,8 @@ public class iTween : MonoBehaviour
 				if (p < 2 / 2.75f) return 7.5625f * (p -= 1.5f / 2.75f) * p + 0.75f;
 				if (p < 2.5f / 2.75f) return 7.5625f * (p -= 2.25f / 2.75f) * p + 0.9375f;
 				return 7.5625f * (p -= 2.625f / 2.75f) * p + 0.984375f;
-			default: return 1 - MathF.Pow(2, -10 * p);
+			case "easeoutexpo": return 1 - MathF.Pow(2, -10 * p);
+			default: return p;
 		}
 	}
 }
