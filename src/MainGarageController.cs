@@ -158,13 +158,14 @@ public class MainGarageController : MonoBehaviour
 		SetLockedUI();
 		AnimIn();
 		FadeAudioIn();
-		// Awake always hides the up arrow and the down arrow starts visible, so only the last
-		// unlocked car needs its arrows changed here. With a single car both stay hidden.
+		// Awake always hides the up arrow and the down arrow starts visible, so the last unlocked
+		// car hides the down arrow and every car but the first shows the up arrow. With a single
+		// car both stay hidden.
 		if(curCarIndexNum == maxNumCars) {
 			arrowDown.enabled = false;
-			if(curCarIndexNum > 0) {
-				arrowUp.enabled = true;
-			};
+		};
+		if(curCarIndexNum > 0) {
+			arrowUp.enabled = true;
 		};
 		float newAngle;
 		var garage = garageWalls;
