@@ -83,10 +83,10 @@ public class EndScreenController : MonoBehaviour {
         fraction = (Globals.levelTime * 10) % 10;
 
         // show leading zero if minutes/seconds is single digit
-		minutesDisplay = (minutes > 9) ? string.Format("{0}",Mathf.Floor(minutes)) : "0" + Mathf.Floor(minutes);
-		// Floor is taken only when a part is above 9; for 0-9 a "0" is prefixed to the floored
+		minutesDisplay = (minutes >= 10) ? string.Format("{0}",Mathf.Floor(minutes)) : "0" + Mathf.Floor(minutes);
+		// Floor is taken only when a part is 10 or more; below 10 a "0" is prefixed to the floored
 		// value, e.g. levelTime 65.37 gives minutes 1.08 -> "01", seconds 5.37 -> "05".
-		secondsDisplay = (seconds > 9) ? string.Format("{0}",Mathf.Floor(seconds)) : "0" + Mathf.Floor(seconds);
+		secondsDisplay = (seconds >= 10) ? string.Format("{0}",Mathf.Floor(seconds)) : "0" + Mathf.Floor(seconds);
 
         message1Txt.text = string.Format("Time: {0}:{1}.{2} seconds", minutesDisplay, secondsDisplay, Mathf.Floor(fraction));
 		

@@ -452,9 +452,8 @@ public class MainGame : MonoBehaviour
 			// Tenths of a second. For example, 75.36 s gives 753.6 % 10 = 3.6, shown as 3, so the
 			// display reads "01:15.3".
 			fraction = playTime * 10 % 10;
-			// Values 9 or below get a leading zero. Since the check compares unfloored values, 9.5
-			// becomes "09".
-			if ((minutes > 9))
+			// Values under 10 get a leading zero, so 9.5 becomes "09".
+			if ((minutes >= 10))
 			{
 				minutesDisplay = string.Format("{0}", Mathf.Floor(minutes));
 			}
@@ -462,7 +461,7 @@ public class MainGame : MonoBehaviour
 			{
 				minutesDisplay = "0" + Mathf.Floor(minutes);
 			}
-			if ((seconds > 9))
+			if ((seconds >= 10))
 			{
 				secondsDisplay = string.Format("{0}", Mathf.Floor(seconds));
 			}
