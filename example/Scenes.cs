@@ -141,6 +141,7 @@ public static class Scenes
 
 		At(Make("Finish Line"), 300, 0, 100);
 		At(Make("JesusCamTarget"), 0, 700, 0);
+		At(Make("StatueCam", null, typeof(Camera), typeof(CamLookAtController)), 50, 20, -100);
 		Make("DeathZone", null, typeof(Collider));
 		Make("collision_walls", null, typeof(Collider));
 		Make("StartTrigger", null, typeof(LevelStartTrigger));
@@ -203,7 +204,7 @@ public static class Scenes
 		GameObject sequence = Make("IntroSequence");
 		IntroCamController intro = Make("IntroCam", sequence, typeof(IntroCamController)).GetComponent<IntroCamController>();
 		intro.cam1 = Make("cam1", intro.gameObject, typeof(Camera), typeof(CameraFade)).camera;
-		intro.cam2 = Make("cam2", intro.gameObject, typeof(Camera), typeof(CamLookAtController)).camera;
+		intro.cam2 = Make("cam2", intro.gameObject, typeof(Camera)).camera;
 		intro.cam3 = Make("cam3", intro.gameObject, typeof(Camera)).camera;
 		for (int i = 1; i <= 3; i++)
 		{
