@@ -171,7 +171,6 @@ namespace UnityEngine
 	{
 		public const float Deg2Rad = MathF.PI / 180;
 		public const float Rad2Deg = 180 / MathF.PI;
-		public const float PI = MathF.PI;
 
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Floor(float f) { return MathF.Floor(f); }

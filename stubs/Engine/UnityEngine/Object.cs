@@ -238,7 +238,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		public Vector3 localPosition;
 		public Quaternion localRotation = Quaternion.identity;
@@ -263,7 +263,6 @@ namespace UnityEngine
 
 		public Transform root { get { return parentTransform == null ? this : parentTransform.root; } }
 		public int childCount { get { return children.Count; } }
-		public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 
 		public Vector3 lossyScale
 		{

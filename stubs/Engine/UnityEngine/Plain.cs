@@ -165,7 +165,7 @@ namespace UnityEngine
 	public struct ContactPoint
 	{
 		public Vector3 point, normal;
-		public Collider thisCollider, otherCollider;
+		public Collider otherCollider;
 	}
 
 	public class Collision

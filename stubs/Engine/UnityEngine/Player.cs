@@ -296,7 +296,7 @@ namespace UnityEngine
 		{
 			GameObject go = Target(name);
 			if (go == null) return;
-			ContactPoint contact = new ContactPoint { point = go.transform.position, normal = new Vector3(0, 0, -1), thisCollider = go.GetComponent<Collider>(), otherCollider = ColliderNamed(collider) };
+			ContactPoint contact = new ContactPoint { point = go.transform.position, normal = new Vector3(0, 0, -1), otherCollider = ColliderNamed(collider) };
 			go.Receive("OnCollisionEnter", new Collision { relativeVelocity = new Vector3(0, 0, speed), contacts = new[] { contact } });
 		}
 
