@@ -75,6 +75,7 @@ public class ProgressBar : MonoBehaviour
             hash.Add("from", -progressBarWidth / 2);
             hash.Add("to", progressBarWidth / 2);
             hash.Add("time", bronzeTime);
+            hash.Add("easetype", "linear");
             hash.Add("onUpdate", "UpdateCurTimePosition");
             iTween.ValueTo(gameObject, hash);
         }

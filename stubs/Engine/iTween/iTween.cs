@@ -1,7 +1,7 @@
 // Stand-in for the iTween tween library: each tween is a component on its target that runs in the
 // frame loop on scaled time, starts from the value at the end of its delay, ends exactly on its
 // target and then sends its oncomplete message. A tween that starts stops the older running tweens
-// of its kind on that object. Keys are case-insensitive.
+// of its kind on that object. Keys are case-insensitive; with no ease named, iTween eases out (easeOutExpo).
 using System;
 using System.Collections;
 using System.Linq;
@@ -143,10 +143,10 @@ public class iTween : MonoBehaviour
 		}
 	}
 
-	/// <summary>The named ease curves, from 0 at the start to 1 at the end; linear when none is named.</summary>
+	/// <summary>The named ease curves, from 0 at the start to 1 at the end; easeOutExpo when none is named.</summary>
 	private float Ease(float p)
 	{
-		switch ((args["easetype"] as string ?? "linear").ToLowerInvariant())
+		switch ((args["easetype"] as string ?? "easeOutExpo").ToLowerInvariant())
 		{
 			case "spring": return (MathF.Sin(p * MathF.PI * (0.2f + 2.5f * p * p * p)) * MathF.Pow(1 - p, 2.2f) + p) * (1 + 1.2f * (1 - p));
 			case "easeinquad": return p * p;
