@@ -1,6 +1,7 @@
 // The host's part of the engine: builds each scene that the game's code loads, with the objects
 // that the scripts look up by name and every script where the game uses it. Scene files are not
-// written; public fields that a scene leaves unset get blank placeholders named after the field.
+// written; public fields that a scene leaves unset get blank placeholders named after the field, and
+// textures and sound clips left empty get blank ones named after their object.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,6 +13,7 @@ public static class Scenes
 	public const string Race = "FastFive";
 	public static readonly string[] CarNames = { "Charger", "Challenger", "Porsche", "GT40", "PoliceCharger", "Skyline", "ClassicCharger" };
 	private static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+	private static readonly List<GameObject> made = new List<GameObject>();
 
 	public static void Register()
 	{
@@ -24,6 +26,7 @@ public static class Scenes
 	private static GameObject Make(string name, GameObject parent = null, params Type[] types)
 	{
 		GameObject go = new GameObject(name);
+		made.Add(go);
 		if (parent != null) go.transform.parent = parent.transform;
 		foreach (Type type in types)
 			if (go.AddComponent(type) is MonoBehaviour script) scripts.Add(script);
@@ -32,7 +35,14 @@ public static class Scenes
 
 	private static GameObject Button(Type script, GameObject parent = null)
 	{
-		return Make(script.Name, parent, typeof(GUITexture), typeof(AudioSource), script);
+		return Quiet(Make(script.Name, parent, typeof(GUITexture), typeof(AudioSource), script));
+	}
+
+	/// <summary>A sound that the object's script plays itself, so it does not play on awake.</summary>
+	private static GameObject Quiet(GameObject go)
+	{
+		go.audio.playOnAwake = false;
+		return go;
 	}
 
 	private static void Set(object target, string field, object value)
@@ -46,7 +56,8 @@ public static class Scenes
 		return go;
 	}
 
-	/// <summary>Gives each unset public field of the scene's scripts a blank placeholder named after it.</summary>
+	/// <summary>Gives each unset public field of the scene's scripts a blank placeholder named after it, and each
+	/// empty GUITexture and AudioSource one named after its object (the white flashes take the white texture).</summary>
 	private static void Placeholders()
 	{
 		foreach (MonoBehaviour script in scripts.ToList())
@@ -63,7 +74,14 @@ public static class Scenes
 				if (value != null) field.SetValue(script, value);
 			}
 		}
+		foreach (GameObject go in made)
+		{
+			if (go.guiTexture && go.guiTexture.texture == null)
+				go.guiTexture.texture = go.name.ToLowerInvariant() == "whiteflash" ? Texture2D.whiteTexture : new Texture2D(4, 4) { name = go.name };
+			if (go.audio && go.audio.clip == null) go.audio.clip = new AudioClip { name = go.name };
+		}
 		scripts.Clear();
+		made.Clear();
 	}
 
 	private static GameObject Common()
@@ -84,7 +102,7 @@ public static class Scenes
 		foreach (Type t in new[] { typeof(Button_StartGame), typeof(Button_Help), typeof(Button_Options), typeof(Button_FreeRoam), typeof(Button_ResumeGame), typeof(Button_WatchTrailer), typeof(ButtonFullscreen), typeof(ButtonBragFacebook), typeof(ButtonToggleAudio), typeof(ButtonTogglePerformance) })
 			Button(t);
 		Make("Menu", null, typeof(MenuController)).GetComponent<MenuController>().carouselHolder = Make("Carousel");
-		Make("IntroVideo", null, typeof(IntroVideo)).GetComponent<IntroVideo>().url = "movies/intro.ogg";
+		Quiet(Make("IntroVideo", null, typeof(IntroVideo))).GetComponent<IntroVideo>().url = "movies/intro.ogg";
 		Placeholders();
 	}
 
@@ -93,12 +111,12 @@ public static class Scenes
 		Common();
 		MainGarageController garage = Make("MainGO", null, typeof(AudioSource), typeof(MainGarageController)).GetComponent<MainGarageController>();
 		garage.garageWalls = Make("GarageWalls");
-		garage.elevator = Make("Elevator", null, typeof(AudioSource));
+		garage.elevator = Quiet(Make("Elevator", null, typeof(AudioSource)));
 		for (int i = 0; i < 7; i++)
-			Set(garage, "car" + i, At(Make("car" + i, garage.elevator, typeof(AudioSource), typeof(ShowcaseCar)), 0, -i * 9.725f, 0));
+			Set(garage, "car" + i, At(Quiet(Make("car" + i, garage.elevator, typeof(AudioSource), typeof(ShowcaseCar))), 0, -i * 9.725f, 0));
 		for (int i = 1; i <= 9; i++)
 		{
-			GameObject bar = Make("bar" + i, null, typeof(GUITexture), typeof(AudioSource), typeof(LevelSelector));
+			GameObject bar = Quiet(Make("bar" + i, null, typeof(GUITexture), typeof(AudioSource), typeof(LevelSelector)));
 			bar.GetComponent<LevelSelector>().levelNum = i;
 			Set(garage, "bar" + i, bar);
 			Set(garage, "bar" + i + "GUITexture", bar.guiTexture);
@@ -108,6 +126,7 @@ public static class Scenes
 		garage.arrowDown = Button(typeof(ButtonArrowDown), garage.carSelectorHolder).guiTexture;
 		garage.carStatDisplayGO = Make("CarStats", garage.carSelectorHolder, typeof(GUITexture));
 		garage.carStatDisplay = garage.carStatDisplayGO.guiTexture;
+		Button(typeof(Button_ResumeGame));
 		Make("ButtonDistrictLeft", null, typeof(GUITexture), typeof(ButtonDistrictLeft));
 		Make("ButtonDistrictRight", null, typeof(GUITexture), typeof(ButtonDistrictRight));
 		Placeholders();
@@ -135,6 +154,7 @@ public static class Scenes
 		game.whiteFlashRespawn = Make("WhiteFlash", null, typeof(GUITexture));
 		game.introSequence = IntroSequence();
 		GameObject sparks = Make("Sparks", null, typeof(ParticleEmitter));
+		sparks.GetComponent<ParticleEmitter>().emit = true;
 		GameObject[] cars = CarNames.Select(name => Car(name, sparks)).ToArray();
 		string[] carFields = { "car_charger", "car_challenger", "car_porsche", "car_gt40", "car_policeCharger", "car_skyline", "car_classicCharger" };
 		for (int i = 0; i < cars.Length; i++) Set(game, carFields[i], cars[i]);

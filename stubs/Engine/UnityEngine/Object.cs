@@ -85,12 +85,13 @@ namespace UnityEngine
 		private void SetActive(bool state, bool recursive)
 		{
 			List<GameObject> targets = recursive ? Tree().ToList() : new List<GameObject> { this };
+			List<GameObject> woken = targets.Where(go => !go.isActive).ToList();
 			foreach (GameObject go in targets)
 			{
 				go.isActive = state;
 				if (!state) Player.routines.RemoveAll(r => r.owner.gameObject == go);
 			}
-			if (state) foreach (GameObject go in targets) Player.Wake(go);
+			if (state) foreach (GameObject go in woken) Player.Wake(go);
 		}
 
 		public static GameObject Find(string name)

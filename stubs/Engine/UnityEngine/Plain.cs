@@ -134,7 +134,13 @@ namespace UnityEngine
 
 	public static class QualitySettings
 	{
-		public static QualityLevel currentLevel = QualityLevel.Good;
+		private static QualityLevel level = QualityLevel.Good;
+
+		public static QualityLevel currentLevel
+		{
+			get { return level; }
+			set { level = value; Player.Print("quality " + value); }
+		}
 	}
 
 	public static class SystemInfo

@@ -102,6 +102,7 @@ namespace UnityEngine
 				mb.awoken = true;
 				Invoke(mb, "Awake", null);
 			}
+			else if (c is AudioSource source && source.playOnAwake && source.clip) source.Play();
 		}
 
 		public static void Run(float seconds)
@@ -276,12 +277,21 @@ namespace UnityEngine
 			return (go == null ? null : go.GetComponent<Collider>()) ?? new GameObject(name, false).AddComponent<Collider>();
 		}
 
-		public static void Hover(string name) { Deliver(name, "OnMouseEnter", null); }
-		public static void Unhover(string name) { Deliver(name, "OnMouseExit", null); }
+		/// <summary>The named object under the mouse; one whose GUITexture is disabled is hidden and gets no mouse message.</summary>
+		private static GameObject Pointed(string name)
+		{
+			GameObject go = Target(name);
+			if (go == null || !go.guiTexture || go.guiTexture.enabled) return go;
+			Print(name + " is hidden");
+			return null;
+		}
+
+		public static void Hover(string name) { Pointed(name)?.Receive("OnMouseEnter", null); }
+		public static void Unhover(string name) { Pointed(name)?.Receive("OnMouseExit", null); }
 
 		public static void Click(string name)
 		{
-			GameObject go = Target(name);
+			GameObject go = Pointed(name);
 			if (go == null) return;
 			go.Receive("OnMouseDown", null);
 			Frame();
