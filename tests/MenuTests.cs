@@ -70,7 +70,9 @@ public class MenuTests
 	{
 		Play.Load("StartScreen");
 		Globals.showIntro = false;
-		Globals.isInFreeRoam = true;
+		Globals.freeRoamIsLocked = false;
+		Player.Click("Button_FreeRoam");
+		Player.Run(1);
 		Player.Click("Button_ResumeGame");
 		Player.Run(4);
 		Assert.Contains("Loaded level MainLevel", Player.Log);
@@ -113,6 +115,7 @@ public class MenuTests
 		Assert.True(Play.Get<AudioSource>("Button_Help").isPlaying);
 		Player.Unhover("Button_Help");
 		Assert.Equal("normalTexture", Play.Texture("Button_Help"));
+		Globals.carsUnlocked = 2;
 		Player.Load("HideoutGarage");
 		Player.Run(1);
 		Globals.isDraggingCar = true;

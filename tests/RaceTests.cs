@@ -41,6 +41,8 @@ public class RaceTests
 		Player.Run(0.5f);
 		Assert.Equal(0, Play.At("HUDlowerBar").position.y);
 		Assert.Null(GameObject.Find("LevelIntro(Clone)"));
+		Player.Run(55f / 2 - 0.7f);
+		Assert.InRange(Play.Get<GUITexture>("progressCurTime").pixelInset.x + 77 + 35, -6, 6);
 	}
 
 	[Fact]
@@ -117,7 +119,7 @@ public class RaceTests
 		Play.Angle(3.5f, Play.At("Car_FrontBumperGO").localEulerAngles.z);
 		Play.Angle(-2, Play.At("Car_TrunkGO").localEulerAngles.z);
 		Assert.Equal(0.9f, ((AudioSource)Play.Private(Play.Get<SoundController>("Charger(Clone)"), "crashAudio")).volume, 3);
-		Assert.NotNull(GameObject.Find("Sparks(Clone)"));
+		Assert.True(Play.Get<ParticleEmitter>("Sparks(Clone)").emit);
 		Transform car = Play.At("Charger(Clone)");
 		car.position = new Vector3(0, -50, 0);
 		Player.Collide("Charger(Clone)", "DeathZone", 10);
