@@ -15,7 +15,7 @@ public class CarCollisionDetector : MonoBehaviour
 	{
 		foreach (ContactPoint contact in collision.contacts)
 		{
-			Quaternion rot = Quaternion.FromToRotation(new Vector3(0, 0, 0), contact.normal);
+			Quaternion rot = Quaternion.FromToRotation(Vector3.up, contact.normal);
 			Vector3 pos = contact.point;
 			UnityEngine.Object.Instantiate(sparksPrefab, pos, rot);
 		}

@@ -104,8 +104,8 @@ public class EndScreenController : MonoBehaviour {
 		if(Globals.levelAward == "bronze")
 			medalAchievedGUITexture.texture = bronzeGUITexture;
 
-		// if current level is at max level unlocked and is not the last level
-		if(Globals.curLevel == Globals.levelsUnlocked && Globals.curLevel != Globals.totalLevels){
+		// if current level is at max level unlocked, is not the last level and was not lost
+		if(Globals.curLevel == Globals.levelsUnlocked && Globals.curLevel != Globals.totalLevels && Globals.levelAward != "lose"){
 			showMessage3 = true;
 			message3Txt.text = string.Format(@"{0}", "You've unlocked a new level!");
 			UnlockNextLevel();
@@ -433,11 +433,11 @@ public class EndScreenController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Assumes ShowLeaderboardScores has filled all ten entries; it destroys exactly indices 0-9.
+	/// Destroys the row objects that ShowLeaderboardScores made, however many it filled.
 	/// </summary>
 	public virtual void  ClearLeaderboard (){
-		for(int i=0; i<10; i++)
-			Destroy((Object)leaderboardItemsArr[i]);
+		for(int i=0; i<leaderboardItemsArr.length; i++)
+			Destroy(((GUIText)leaderboardItemsArr[i]).gameObject);
 	}
 	
 	public virtual IEnumerator  ShowLeaderboardScores (){

@@ -25,6 +25,10 @@ public class FPSCounter : MonoBehaviour {
 
 	
 	public virtual void Update() {
+		// A paused game (time scale 0) has no frame time to count.
+		if (Time.deltaTime == 0) {
+			return;
+		}
 		timeleft -= Time.deltaTime;
 		// Dividing timeScale by the scaled deltaTime cancels the scaling, so the readout counts
 		// real frames.

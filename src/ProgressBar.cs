@@ -88,7 +88,7 @@ public class ProgressBar : MonoBehaviour
         {
             // iTween passes the value boxed, so the subtraction runs through the runtime operator
             // helpers. Subtracting 77 centres the 155 px marker on the value.
-            progressCurTime.pixelInset = new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", RuntimeServices.InvokeBinaryOperator("op_Subtraction", newPos, 77), 35)), -18f, 155f, 24f);
+            progressCurTime.pixelInset = new Rect(RuntimeServices.UnboxSingle(RuntimeServices.InvokeBinaryOperator("op_Subtraction", newPos, 77)), -18f, 155f, 24f);
         }
     }
 }

@@ -42,7 +42,7 @@ public class RaceTests
 		Assert.Equal(0, Play.At("HUDlowerBar").position.y);
 		Assert.Null(GameObject.Find("LevelIntro(Clone)"));
 		Player.Run(55f / 2 - 0.7f);
-		Assert.InRange(Play.Get<GUITexture>("progressCurTime").pixelInset.x + 77 + 35, -6, 6);
+		Assert.InRange(Play.Get<GUITexture>("progressCurTime").pixelInset.x + 77, -6, 6);
 	}
 
 	[Fact]
@@ -120,6 +120,7 @@ public class RaceTests
 		Play.Angle(-2, Play.At("Car_TrunkGO").localEulerAngles.z);
 		Assert.Equal(0.9f, ((AudioSource)Play.Private(Play.Get<SoundController>("Charger(Clone)"), "crashAudio")).volume, 3);
 		Assert.True(Play.Get<ParticleEmitter>("Sparks(Clone)").emit);
+		Assert.Equal(0, Vector3.Distance(new Vector3(0, 0, -1), Play.At("Sparks(Clone)").rotation * Vector3.up), 3);
 		Transform car = Play.At("Charger(Clone)");
 		car.position = new Vector3(0, -50, 0);
 		Player.Collide("Charger(Clone)", "DeathZone", 10);
@@ -175,7 +176,7 @@ public class RaceTests
 		Globals.carsUnlocked = 2;
 		end = Play.Finish(3, 11);
 		Assert.Equal("You lost! Try again!", end.message2Txt.text);
-		Assert.Equal((4, 3, null), (Globals.levelsUnlocked, Globals.carsUnlocked, Globals.medalLevel3));
+		Assert.Equal((3, 2, null), (Globals.levelsUnlocked, Globals.carsUnlocked, Globals.medalLevel3));
 		Globals.levelsUnlocked = 9;
 		end = Play.Finish(9, 5);
 		Assert.Equal(("Good job! You've taken Rio!", "You've unlocked Free Roam Mode!"), (end.message1Txt.text, end.message3Txt.text));
@@ -240,6 +241,11 @@ public class RaceTests
 		Player.Run(0.1f);
 		Assert.False(counter.enabled);
 		Assert.Contains("FramesPerSecond needs a GUIText component!", Player.Log);
+		Player.Click("ButtonPause");
+		Player.Run(1);
+		Player.Click("ButtonPause");
+		Player.Run(0.6f);
+		Assert.Equal("30.00", Play.Get<GUIText>("FPS").text);
 	}
 
 	[Fact]
