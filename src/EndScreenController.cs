@@ -116,7 +116,7 @@ public class EndScreenController : MonoBehaviour {
 			message2Txt.text = string.Format("Level score: {0:#,0}", Globals.levelScore);
 		}
 		
-		if(Globals.curLevel == 2){
+		if(Globals.curLevel == 2 && Globals.levelAward != "lose"){
 			showMessage2 = true;
 			message2Txt.text = string.Format(@"{0}", "You've unlocked the Challenger!");
 		}

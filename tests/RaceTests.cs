@@ -172,6 +172,8 @@ public class RaceTests
 		Assert.Equal(("Level score: 10,000", "You've unlocked a new level!"), (end.message2Txt.text, end.message3Txt.text));
 		Assert.Equal((2, "gold"), (Globals.levelsUnlocked, Globals.medalLevel1));
 		Assert.Contains("ExternalCall showFBbutton(Finished Level 1 in 00:45.0 seconds with a score of 10,000! Beat that!!)", Player.Log);
+		end = Play.Finish(2, 60);
+		Assert.Equal(("", 2, 1), (end.message2Txt.text, Globals.levelsUnlocked, Globals.carsUnlocked));
 		Globals.levelsUnlocked = 3;
 		Globals.carsUnlocked = 2;
 		end = Play.Finish(3, 11);
