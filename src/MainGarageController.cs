@@ -91,46 +91,41 @@ public class MainGarageController : MonoBehaviour
 		
 		// Awake parks the bars, district name and car selector off-screen with zero-time moves, so
 		// AnimIn in Start can slide them in without a visible jump.
-		var curBar = bar1;
 		var hash = new Hashtable();
 		hash.Add("x",1.5f);
 		hash.Add("y",0);
 		hash.Add("z",0);
 		hash.Add("time",0);
 		hash.Add("easetype",@"easeOutQuad");
-		iTween.MoveTo(curBar, hash);
-		var curBar0 = bar2;
+		iTween.MoveTo(bar1, hash);
 		var hash0 = new Hashtable();
 		hash0.Add("x",1.5f);
 		hash0.Add("y",0);
 		hash0.Add("z",0);
 		hash0.Add("time",0);
 		hash0.Add("easetype",@"easeOutQuad");
-		iTween.MoveTo(curBar0, hash0);
-		var curBar1 = bar3;
+		iTween.MoveTo(bar2, hash0);
 		var hash1 = new Hashtable();
 		hash1.Add("x",1.5f);
 		hash1.Add("y",0);
 		hash1.Add("z",0);
 		hash1.Add("time",0);
 		hash1.Add("easetype",@"easeOutQuad");
-		iTween.MoveTo(curBar1, hash1);
-		var dn = districtNameHolder;
+		iTween.MoveTo(bar3, hash1);
 		var hash2 = new Hashtable();
 		hash2.Add("x",0);
 		hash2.Add("y",1);
 		hash2.Add("z",0);
 		hash2.Add("time",0);
 		hash2.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(dn, hash2);
-		var carSel = carSelectorHolder;
+		iTween.MoveTo(districtNameHolder, hash2);
 		var hash3 = new Hashtable();
 		hash3.Add("x",1.5f);
 		hash3.Add("y",0);
 		hash3.Add("z",0);
 		hash3.Add("time",0);
 		hash3.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(carSel, hash3);
+		iTween.MoveTo(carSelectorHolder, hash3);
 		// The starting car may be the first, where there is nothing above it; Start turns the
 		// arrow back on when the car is not the first.
 		arrowUp.enabled = false;
@@ -167,8 +162,6 @@ public class MainGarageController : MonoBehaviour
 		if(curCarIndexNum > 0) {
 			arrowUp.enabled = true;
 		};
-		float newAngle;
-		var garage = garageWalls;
 		var hash4 = new Hashtable();
 		hash4.Add("x",0);
 		// Districts are 120 degrees apart on the turntable, so index 0, 1, 2 face 0, 120 and 240
@@ -177,19 +170,18 @@ public class MainGarageController : MonoBehaviour
 		hash4.Add("z",0);
 		hash4.Add("time",0);
 		hash4.Add("easetype",@"easeInOutExpo");
-		iTween.RotateTo(garage, hash4);
+		iTween.RotateTo(garageWalls, hash4);
 		StartCoroutine(ChangeLevelSelectors());
-		var target = elevator;
 		// Each car has its own floor, elevatorOffset units apart: car index 3 puts the lift at y =
 		// 3 * 9.725 = 29.175.
-		newAngle = curCarIndexNum * elevatorOffset;
+		float newY = curCarIndexNum * elevatorOffset;
 		var hash5 = new Hashtable();
 		hash5.Add("x",0);
-		hash5.Add("y",newAngle);
+		hash5.Add("y",newY);
 		hash5.Add("z",0);
 		hash5.Add("time",0f);
 		hash5.Add("easetype",@"easeInOutExpo");
-		iTween.MoveTo(target, hash5);
+		iTween.MoveTo(elevator, hash5);
 		StartCoroutine(UpdateCarStats());
 		SetDistrictOptions();
 		ShutOffUnseenCars();
@@ -312,12 +304,12 @@ public class MainGarageController : MonoBehaviour
 	/// open. Both counts must be at most 9, the size of the bar list, or indexing fails.
 	/// </summary>
 	public void SetLockedUI() {
-		var array = new List<GUITexture>(new GUITexture[]{bar1GUITexture, bar2GUITexture, bar3GUITexture, bar4GUITexture, bar5GUITexture, bar6GUITexture, bar7GUITexture, bar8GUITexture, bar9GUITexture});
+		var barArray = new List<GUITexture>(new GUITexture[]{bar1GUITexture, bar2GUITexture, bar3GUITexture, bar4GUITexture, bar5GUITexture, bar6GUITexture, bar7GUITexture, bar8GUITexture, bar9GUITexture});
 		for(var i = 0; i < Globals.totalLevels; i++) {
-			RuntimeServices.Invoke(RuntimeServices.Invoke(array[i], "GetComponent", new object[]{typeof(LevelSelector)}), "LockLevel", new object[]{});
+			((LevelSelector) barArray[i].GetComponent(typeof(LevelSelector))).LockLevel();
 		};
 		for(var j = 0; j < Globals.levelsUnlocked; j++) {
-			RuntimeServices.Invoke(RuntimeServices.Invoke(array[j], "GetComponent", new object[]{typeof(LevelSelector)}), "UnlockLevel", new object[]{});
+			((LevelSelector) barArray[j].GetComponent(typeof(LevelSelector))).UnlockLevel();
 		};
 	}
 	
@@ -326,7 +318,6 @@ public class MainGarageController : MonoBehaviour
 	/// on district 0's layout before ChangeLevelSelectors shows the right district.
 	/// </summary>
 	public void AnimIn() {
-		var curBar = bar1;
 		var hash = new Hashtable();
 		hash.Add("x",0);
 		hash.Add("y",0);
@@ -334,8 +325,7 @@ public class MainGarageController : MonoBehaviour
 		hash.Add("time",0.3f);
 		hash.Add("delay",0.3f);
 		hash.Add("easetype",@"spring");
-		iTween.MoveTo(curBar, hash);
-		var curBar0 = bar2;
+		iTween.MoveTo(bar1, hash);
 		var hash0 = new Hashtable();
 		hash0.Add("x",0);
 		hash0.Add("y",0);
@@ -343,8 +333,7 @@ public class MainGarageController : MonoBehaviour
 		hash0.Add("time",0.3f);
 		hash0.Add("delay",0.4f);
 		hash0.Add("easetype",@"spring");
-		iTween.MoveTo(curBar0, hash0);
-		var curBar1 = bar3;
+		iTween.MoveTo(bar2, hash0);
 		var hash1 = new Hashtable();
 		hash1.Add("x",0);
 		hash1.Add("y",0);
@@ -352,56 +341,49 @@ public class MainGarageController : MonoBehaviour
 		hash1.Add("time",0.3f);
 		hash1.Add("delay",0.5f);
 		hash1.Add("easetype",@"spring");
-		iTween.MoveTo(curBar1, hash1);
-		var curBar2 = bar4;
+		iTween.MoveTo(bar3, hash1);
 		var hash2 = new Hashtable();
 		hash2.Add("x",1.5f);
 		hash2.Add("y",0);
 		hash2.Add("z",0);
 		hash2.Add("time",0);
 		hash2.Add("easetype",@"spring");
-		iTween.MoveTo(curBar2, hash2);
-		var curBar3 = bar5;
+		iTween.MoveTo(bar4, hash2);
 		var hash3 = new Hashtable();
 		hash3.Add("x",1.5f);
 		hash3.Add("y",0);
 		hash3.Add("z",0);
 		hash3.Add("time",0);
 		hash3.Add("easetype",@"spring");
-		iTween.MoveTo(curBar3, hash3);
-		var curBar4 = bar6;
+		iTween.MoveTo(bar5, hash3);
 		var hash4 = new Hashtable();
 		hash4.Add("x",1.5f);
 		hash4.Add("y",0);
 		hash4.Add("z",0);
 		hash4.Add("time",0);
 		hash4.Add("easetype",@"spring");
-		iTween.MoveTo(curBar4, hash4);
-		var curBar5 = bar7;
+		iTween.MoveTo(bar6, hash4);
 		var hash5 = new Hashtable();
 		hash5.Add("x",1.5f);
 		hash5.Add("y",0);
 		hash5.Add("z",0);
 		hash5.Add("time",0);
 		hash5.Add("easetype",@"spring");
-		iTween.MoveTo(curBar5, hash5);
-		var curBar6 = bar8;
+		iTween.MoveTo(bar7, hash5);
 		var hash6 = new Hashtable();
 		hash6.Add("x",1.5f);
 		hash6.Add("y",0);
 		hash6.Add("z",0);
 		hash6.Add("time",0);
 		hash6.Add("easetype",@"spring");
-		iTween.MoveTo(curBar6, hash6);
-		var curBar7 = bar9;
+		iTween.MoveTo(bar8, hash6);
 		var hash7 = new Hashtable();
 		hash7.Add("x",1.5f);
 		hash7.Add("y",0);
 		hash7.Add("z",0);
 		hash7.Add("time",0);
 		hash7.Add("easetype",@"spring");
-		iTween.MoveTo(curBar7, hash7);
-		var dn = districtNameHolder;
+		iTween.MoveTo(bar9, hash7);
 		var hash8 = new Hashtable();
 		hash8.Add("x",0);
 		hash8.Add("y",0);
@@ -409,8 +391,7 @@ public class MainGarageController : MonoBehaviour
 		hash8.Add("time",0.3f);
 		hash8.Add("delay",0.3f);
 		hash8.Add("easetype",@"easeOutExpo");
-		iTween.MoveTo(dn, hash8);
-		var carSel = carSelectorHolder;
+		iTween.MoveTo(districtNameHolder, hash8);
 		var hash9 = new Hashtable();
 		hash9.Add("x",0);
 		hash9.Add("y",0);
@@ -418,7 +399,7 @@ public class MainGarageController : MonoBehaviour
 		hash9.Add("time",0.3f);
 		hash9.Add("delay",0.3f);
 		hash9.Add("easetype",@"easeOutExpo");
-		iTween.MoveTo(carSel, hash9);
+		iTween.MoveTo(carSelectorHolder, hash9);
 	}
 	
 	/// <summary>
@@ -426,7 +407,6 @@ public class MainGarageController : MonoBehaviour
 	/// out in step.
 	/// </summary>
 	public void AnimOut() {
-		var curBar = bar1;
 		var hash = new Hashtable();
 		hash.Add("x",-1.5f);
 		hash.Add("y",0);
@@ -434,8 +414,7 @@ public class MainGarageController : MonoBehaviour
 		hash.Add("time",0.3f);
 		hash.Add("delay",0);
 		hash.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar, hash);
-		var curBar0 = bar2;
+		iTween.MoveTo(bar1, hash);
 		var hash0 = new Hashtable();
 		hash0.Add("x",-1.5f);
 		hash0.Add("y",0);
@@ -443,8 +422,7 @@ public class MainGarageController : MonoBehaviour
 		hash0.Add("time",0.3f);
 		hash0.Add("delay",0.1f);
 		hash0.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar0, hash0);
-		var curBar1 = bar3;
+		iTween.MoveTo(bar2, hash0);
 		var hash1 = new Hashtable();
 		hash1.Add("x",-1.5f);
 		hash1.Add("y",0);
@@ -452,8 +430,7 @@ public class MainGarageController : MonoBehaviour
 		hash1.Add("time",0.3f);
 		hash1.Add("delay",0.15f);
 		hash1.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar1, hash1);
-		var curBar2 = bar4;
+		iTween.MoveTo(bar3, hash1);
 		var hash2 = new Hashtable();
 		hash2.Add("x",-1.5f);
 		hash2.Add("y",0);
@@ -461,8 +438,7 @@ public class MainGarageController : MonoBehaviour
 		hash2.Add("time",0.3f);
 		hash2.Add("delay",0);
 		hash2.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar2, hash2);
-		var curBar3 = bar5;
+		iTween.MoveTo(bar4, hash2);
 		var hash3 = new Hashtable();
 		hash3.Add("x",-1.5f);
 		hash3.Add("y",0);
@@ -470,8 +446,7 @@ public class MainGarageController : MonoBehaviour
 		hash3.Add("time",0.3f);
 		hash3.Add("delay",0.1f);
 		hash3.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar3, hash3);
-		var curBar4 = bar6;
+		iTween.MoveTo(bar5, hash3);
 		var hash4 = new Hashtable();
 		hash4.Add("x",-1.5f);
 		hash4.Add("y",0);
@@ -479,8 +454,7 @@ public class MainGarageController : MonoBehaviour
 		hash4.Add("time",0.3f);
 		hash4.Add("delay",0.15f);
 		hash4.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar4, hash4);
-		var curBar5 = bar7;
+		iTween.MoveTo(bar6, hash4);
 		var hash5 = new Hashtable();
 		hash5.Add("x",-1.5f);
 		hash5.Add("y",0);
@@ -488,8 +462,7 @@ public class MainGarageController : MonoBehaviour
 		hash5.Add("time",0.3f);
 		hash5.Add("delay",0);
 		hash5.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar5, hash5);
-		var curBar6 = bar8;
+		iTween.MoveTo(bar7, hash5);
 		var hash6 = new Hashtable();
 		hash6.Add("x",-1.5f);
 		hash6.Add("y",0);
@@ -497,8 +470,7 @@ public class MainGarageController : MonoBehaviour
 		hash6.Add("time",0.3f);
 		hash6.Add("delay",0.1f);
 		hash6.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar6, hash6);
-		var curBar7 = bar9;
+		iTween.MoveTo(bar8, hash6);
 		var hash7 = new Hashtable();
 		hash7.Add("x",-1.5f);
 		hash7.Add("y",0);
@@ -506,8 +478,7 @@ public class MainGarageController : MonoBehaviour
 		hash7.Add("time",0.3f);
 		hash7.Add("delay",0.15f);
 		hash7.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curBar7, hash7);
-		var dn = districtNameHolder;
+		iTween.MoveTo(bar9, hash7);
 		var hash8 = new Hashtable();
 		hash8.Add("x",0);
 		hash8.Add("y",1);
@@ -515,8 +486,7 @@ public class MainGarageController : MonoBehaviour
 		hash8.Add("time",0.3f);
 		hash8.Add("delay",0.1f);
 		hash8.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(dn, hash8);
-		var carSel = carSelectorHolder;
+		iTween.MoveTo(districtNameHolder, hash8);
 		var hash9 = new Hashtable();
 		hash9.Add("x",1.5f);
 		hash9.Add("y",0);
@@ -524,7 +494,7 @@ public class MainGarageController : MonoBehaviour
 		hash9.Add("time",0.3f);
 		hash9.Add("delay",0.14f);
 		hash9.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(carSel, hash9);
+		iTween.MoveTo(carSelectorHolder, hash9);
 	}
 	
 	public void FadeAudioIn() {
@@ -575,14 +545,13 @@ public class MainGarageController : MonoBehaviour
 			};
 			Globals.curCarNum = Convert.ToInt32(curCarIndexNum + 1);
 			float newY = curCarIndexNum * elevatorOffset;
-			var curEl = elevator;
 			var hash = new Hashtable();
 			hash.Add("x",0);
 			hash.Add("y",newY);
 			hash.Add("z",0);
 			hash.Add("time",0.5f);
 			hash.Add("easetype",@"easeInOutExpo");
-			iTween.MoveTo(curEl, hash);
+			iTween.MoveTo(elevator, hash);
 			elevator.audio.Play();
 			StartCoroutine(UpdateCarStats());
 			// The new car is shown partway through the lift move, hiding the swap from the player.
@@ -590,7 +559,7 @@ public class MainGarageController : MonoBehaviour
 			// curCarNum is at least 1 after the line above, so this branch always runs.
 			if(Globals.curCarNum > 0) {
 				var prevCar = carArray[Convert.ToInt32(curCarIndexNum)];
-				RuntimeServices.Invoke(prevCar, "SetActiveRecursively", new object[]{true});
+				prevCar.SetActiveRecursively(true);
 			};
 			// Hides every other car so only the selected one is active on its floor.
 			ShutOffUnseenCars();
@@ -618,17 +587,16 @@ public class MainGarageController : MonoBehaviour
 			Globals.curCarNum = Convert.ToInt32(curCarIndexNum + 1);
 			if(Globals.curCarNum <= Globals.carsUnlocked) {
 				var nextCar = carArray[Convert.ToInt32(curCarIndexNum)];
-				RuntimeServices.Invoke(nextCar, "SetActiveRecursively", new object[]{true});
+				nextCar.SetActiveRecursively(true);
 			};
 			float newY = curCarIndexNum * elevatorOffset;
-			var curEl = elevator;
 			var hash = new Hashtable();
 			hash.Add("x",0);
 			hash.Add("y",newY);
 			hash.Add("z",0);
 			hash.Add("time",0.5f);
 			hash.Add("easetype",@"easeInOutExpo");
-			iTween.MoveTo(curEl, hash);
+			iTween.MoveTo(elevator, hash);
 			elevator.audio.Play();
 			StartCoroutine(UpdateCarStats());
 			yield return new WaitForSeconds(0.2f);
@@ -643,14 +611,13 @@ public class MainGarageController : MonoBehaviour
 	/// second wait outlasts the 0.2 second exit tween.
 	/// </summary>
 	public IEnumerator UpdateCarStats() {
-		var current = carStatDisplayGO;
 		var hash = new Hashtable();
 		hash.Add("x",0.4f);
 		hash.Add("y",0);
 		hash.Add("z",0);
 		hash.Add("time",0.2f);
 		hash.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(current, hash);
+		iTween.MoveTo(carStatDisplayGO, hash);
 		yield return new WaitForSeconds(0.3f);
 		// The index is read after the wait, so a lift move during that time shows the newer car's
 		// stats.
@@ -677,14 +644,13 @@ public class MainGarageController : MonoBehaviour
 				carStatDisplay.texture = carStat6;
 				break;
 		}
-		var current0 = carStatDisplayGO;
 		var hash0 = new Hashtable();
 		hash0.Add("x",0);
 		hash0.Add("y",0);
 		hash0.Add("z",0);
 		hash0.Add("time",0.2f);
 		hash0.Add("easetype",@"easeOutExpo");
-		iTween.MoveTo(current0, hash0);
+		iTween.MoveTo(carStatDisplayGO, hash0);
 	}
 	
 	/// <summary>
@@ -695,7 +661,7 @@ public class MainGarageController : MonoBehaviour
 		for(var i = 0; i < Globals.carsUnlocked; i++) {
 			var targetCar = carArray[i];
 			if(i != curCarIndexNum) {
-				RuntimeServices.Invoke(targetCar, "SetActiveRecursively", new object[]{false});
+				targetCar.SetActiveRecursively(false);
 			};
 		};
 	}
@@ -707,7 +673,6 @@ public class MainGarageController : MonoBehaviour
 	public IEnumerator RotateDistrict(object dir) {
 		// Only the leaving district's three bars slide out, staggered by 0.1 seconds.
 		if(curDistrictIndexNum == 0) {
-			var d1 = bar1;
 			var hash = new Hashtable();
 			hash.Add("x",-1.5f);
 			hash.Add("y",0);
@@ -715,8 +680,7 @@ public class MainGarageController : MonoBehaviour
 			hash.Add("time",0.3f);
 			hash.Add("delay",0.1f);
 			hash.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d1, hash);
-			var d2 = bar2;
+			iTween.MoveTo(bar1, hash);
 			var hash0 = new Hashtable();
 			hash0.Add("x",-1.5f);
 			hash0.Add("y",0);
@@ -724,8 +688,7 @@ public class MainGarageController : MonoBehaviour
 			hash0.Add("time",0.3f);
 			hash0.Add("delay",0.2f);
 			hash0.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d2, hash0);
-			var d3 = bar3;
+			iTween.MoveTo(bar2, hash0);
 			var hash1 = new Hashtable();
 			hash1.Add("x",-1.5f);
 			hash1.Add("y",0);
@@ -733,10 +696,9 @@ public class MainGarageController : MonoBehaviour
 			hash1.Add("time",0.3f);
 			hash1.Add("delay",0.3f);
 			hash1.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d3, hash1);
+			iTween.MoveTo(bar3, hash1);
 		};
 		if(curDistrictIndexNum == 1) {
-			var d = bar4;
 			var hash2 = new Hashtable();
 			hash2.Add("x",-1.5f);
 			hash2.Add("y",0);
@@ -744,8 +706,7 @@ public class MainGarageController : MonoBehaviour
 			hash2.Add("time",0.3f);
 			hash2.Add("delay",0.1f);
 			hash2.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d, hash2);
-			var d0 = bar5;
+			iTween.MoveTo(bar4, hash2);
 			var hash3 = new Hashtable();
 			hash3.Add("x",-1.5f);
 			hash3.Add("y",0);
@@ -753,8 +714,7 @@ public class MainGarageController : MonoBehaviour
 			hash3.Add("time",0.3f);
 			hash3.Add("delay",0.2f);
 			hash3.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d0, hash3);
-			var d1 = bar6;
+			iTween.MoveTo(bar5, hash3);
 			var hash4 = new Hashtable();
 			hash4.Add("x",-1.5f);
 			hash4.Add("y",0);
@@ -762,10 +722,9 @@ public class MainGarageController : MonoBehaviour
 			hash4.Add("time",0.3f);
 			hash4.Add("delay",0.3f);
 			hash4.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d1, hash4);
+			iTween.MoveTo(bar6, hash4);
 		};
 		if(curDistrictIndexNum == 2) {
-			var d = bar7;
 			var hash5 = new Hashtable();
 			hash5.Add("x",-1.5f);
 			hash5.Add("y",0);
@@ -773,8 +732,7 @@ public class MainGarageController : MonoBehaviour
 			hash5.Add("time",0.3f);
 			hash5.Add("delay",0.1f);
 			hash5.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d, hash5);
-			var d0 = bar8;
+			iTween.MoveTo(bar7, hash5);
 			var hash6 = new Hashtable();
 			hash6.Add("x",-1.5f);
 			hash6.Add("y",0);
@@ -782,8 +740,7 @@ public class MainGarageController : MonoBehaviour
 			hash6.Add("time",0.3f);
 			hash6.Add("delay",0.2f);
 			hash6.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d0, hash6);
-			var d1 = bar9;
+			iTween.MoveTo(bar8, hash6);
 			var hash7 = new Hashtable();
 			hash7.Add("x",-1.5f);
 			hash7.Add("y",0);
@@ -791,9 +748,8 @@ public class MainGarageController : MonoBehaviour
 			hash7.Add("time",0.3f);
 			hash7.Add("delay",0.3f);
 			hash7.Add("easetype",@"easeInQuad");
-			iTween.MoveTo(d1, hash7);
+			iTween.MoveTo(bar9, hash7);
 		};
-		var curEl = elevator;
 		var hash8 = new Hashtable();
 		hash8.Add("x",0);
 		// The lift drops below the floor before the garage turns, so no car is seen sweeping
@@ -802,7 +758,7 @@ public class MainGarageController : MonoBehaviour
 		hash8.Add("z",0);
 		hash8.Add("time",0.4f);
 		hash8.Add("easetype",@"easeInExpo");
-		iTween.MoveTo(curEl, hash8);
+		iTween.MoveTo(elevator, hash8);
 		elevator.audio.Play();
 		if(RuntimeServices.EqualityOperator(dir, @"right")) {
 			curDistrictIndexNum += 1;
@@ -819,24 +775,22 @@ public class MainGarageController : MonoBehaviour
 		// Waits for the 0.4 second lift drop, then for the 0.7 second turn, before raising the
 		// lift again to the current car's floor.
 		yield return new WaitForSeconds(0.4f);
-		var garage = garageWalls;
 		var hash9 = new Hashtable();
 		hash9.Add("x",0);
 		hash9.Add("y",curDistrictIndexNum * 120);
 		hash9.Add("z",0);
 		hash9.Add("time",0.7f);
 		hash9.Add("easetype",@"easeInOutExpo");
-		iTween.RotateTo(garage, hash9);
+		iTween.RotateTo(garageWalls, hash9);
 		yield return new WaitForSeconds(0.7f);
 		float newY = curCarIndexNum * elevatorOffset;
-		var curEl0 = elevator;
 		var hash10 = new Hashtable();
 		hash10.Add("x",0);
 		hash10.Add("y",newY);
 		hash10.Add("z",0);
 		hash10.Add("time",0.5f);
 		hash10.Add("easetype",@"easeInOutExpo");
-		iTween.MoveTo(curEl0, hash10);
+		iTween.MoveTo(elevator, hash10);
 		elevator.audio.Play();
 		StartCoroutine(ChangeLevelSelectors());
 		SetDistrictOptions();
@@ -847,7 +801,6 @@ public class MainGarageController : MonoBehaviour
 	/// district's three back to x = 0. Bars of the other districts stay parked at x = 1.
 	/// </summary>
 	public IEnumerator ChangeLevelSelectors() {
-		var d1 = bar1;
 		var hash = new Hashtable();
 		hash.Add("x",1);
 		hash.Add("y",0);
@@ -855,8 +808,7 @@ public class MainGarageController : MonoBehaviour
 		hash.Add("time",0);
 		hash.Add("delay",0.3f);
 		hash.Add("easetype",@"spring");
-		iTween.MoveTo(d1, hash);
-		var d2 = bar2;
+		iTween.MoveTo(bar1, hash);
 		var hash0 = new Hashtable();
 		hash0.Add("x",1);
 		hash0.Add("y",0);
@@ -864,8 +816,7 @@ public class MainGarageController : MonoBehaviour
 		hash0.Add("time",0);
 		hash0.Add("delay",0.4f);
 		hash0.Add("easetype",@"spring");
-		iTween.MoveTo(d2, hash0);
-		var d3 = bar3;
+		iTween.MoveTo(bar2, hash0);
 		var hash1 = new Hashtable();
 		hash1.Add("x",1);
 		hash1.Add("y",0);
@@ -873,8 +824,7 @@ public class MainGarageController : MonoBehaviour
 		hash1.Add("time",0);
 		hash1.Add("delay",0.5f);
 		hash1.Add("easetype",@"spring");
-		iTween.MoveTo(d3, hash1);
-		var d4 = bar4;
+		iTween.MoveTo(bar3, hash1);
 		var hash2 = new Hashtable();
 		hash2.Add("x",1);
 		hash2.Add("y",0);
@@ -882,8 +832,7 @@ public class MainGarageController : MonoBehaviour
 		hash2.Add("time",0);
 		hash2.Add("delay",0.3f);
 		hash2.Add("easetype",@"spring");
-		iTween.MoveTo(d4, hash2);
-		var d5 = bar5;
+		iTween.MoveTo(bar4, hash2);
 		var hash3 = new Hashtable();
 		hash3.Add("x",1);
 		hash3.Add("y",0);
@@ -891,8 +840,7 @@ public class MainGarageController : MonoBehaviour
 		hash3.Add("time",0);
 		hash3.Add("delay",0.4f);
 		hash3.Add("easetype",@"spring");
-		iTween.MoveTo(d5, hash3);
-		var d6 = bar6;
+		iTween.MoveTo(bar5, hash3);
 		var hash4 = new Hashtable();
 		hash4.Add("x",1);
 		hash4.Add("y",0);
@@ -900,8 +848,7 @@ public class MainGarageController : MonoBehaviour
 		hash4.Add("time",0);
 		hash4.Add("delay",0.5f);
 		hash4.Add("easetype",@"spring");
-		iTween.MoveTo(d6, hash4);
-		var d7 = bar7;
+		iTween.MoveTo(bar6, hash4);
 		var hash5 = new Hashtable();
 		hash5.Add("x",1);
 		hash5.Add("y",0);
@@ -909,8 +856,7 @@ public class MainGarageController : MonoBehaviour
 		hash5.Add("time",0);
 		hash5.Add("delay",0.3f);
 		hash5.Add("easetype",@"spring");
-		iTween.MoveTo(d7, hash5);
-		var d8 = bar8;
+		iTween.MoveTo(bar7, hash5);
 		var hash6 = new Hashtable();
 		hash6.Add("x",1);
 		hash6.Add("y",0);
@@ -918,8 +864,7 @@ public class MainGarageController : MonoBehaviour
 		hash6.Add("time",0);
 		hash6.Add("delay",0.4f);
 		hash6.Add("easetype",@"spring");
-		iTween.MoveTo(d8, hash6);
-		var d9 = bar9;
+		iTween.MoveTo(bar8, hash6);
 		var hash7 = new Hashtable();
 		hash7.Add("x",1);
 		hash7.Add("y",0);
@@ -927,12 +872,11 @@ public class MainGarageController : MonoBehaviour
 		hash7.Add("time",0);
 		hash7.Add("delay",0.5f);
 		hash7.Add("easetype",@"spring");
-		iTween.MoveTo(d9, hash7);
+		iTween.MoveTo(bar9, hash7);
 		// The return moves are queued 0.1 seconds later with longer delays, so they run after the
 		// park moves on the same bars.
 		yield return new WaitForSeconds(0.1f);
 		if(curDistrictIndexNum == 0) {
-			var d10 = bar1;
 			var hash8 = new Hashtable();
 			hash8.Add("x",0);
 			hash8.Add("y",0);
@@ -940,8 +884,7 @@ public class MainGarageController : MonoBehaviour
 			hash8.Add("time",0.3f);
 			hash8.Add("delay",0.3f);
 			hash8.Add("easetype",@"spring");
-			iTween.MoveTo(d10, hash8);
-			var d11 = bar2;
+			iTween.MoveTo(bar1, hash8);
 			var hash9 = new Hashtable();
 			hash9.Add("x",0);
 			hash9.Add("y",0);
@@ -949,8 +892,7 @@ public class MainGarageController : MonoBehaviour
 			hash9.Add("time",0.3f);
 			hash9.Add("delay",0.4f);
 			hash9.Add("easetype",@"spring");
-			iTween.MoveTo(d11, hash9);
-			var d12 = bar3;
+			iTween.MoveTo(bar2, hash9);
 			var hash10 = new Hashtable();
 			hash10.Add("x",0);
 			hash10.Add("y",0);
@@ -958,10 +900,9 @@ public class MainGarageController : MonoBehaviour
 			hash10.Add("time",0.3f);
 			hash10.Add("delay",0.5f);
 			hash10.Add("easetype",@"spring");
-			iTween.MoveTo(d12, hash10);
+			iTween.MoveTo(bar3, hash10);
 		};
 		if(curDistrictIndexNum == 1) {
-			var d13 = bar4;
 			var hash11 = new Hashtable();
 			hash11.Add("x",0);
 			hash11.Add("y",0);
@@ -969,8 +910,7 @@ public class MainGarageController : MonoBehaviour
 			hash11.Add("time",0.3f);
 			hash11.Add("delay",0.3f);
 			hash11.Add("easetype",@"spring");
-			iTween.MoveTo(d13, hash11);
-			var d14 = bar5;
+			iTween.MoveTo(bar4, hash11);
 			var hash12 = new Hashtable();
 			hash12.Add("x",0);
 			hash12.Add("y",0);
@@ -978,8 +918,7 @@ public class MainGarageController : MonoBehaviour
 			hash12.Add("time",0.3f);
 			hash12.Add("delay",0.4f);
 			hash12.Add("easetype",@"spring");
-			iTween.MoveTo(d14, hash12);
-			var d15 = bar6;
+			iTween.MoveTo(bar5, hash12);
 			var hash13 = new Hashtable();
 			hash13.Add("x",0);
 			hash13.Add("y",0);
@@ -987,10 +926,9 @@ public class MainGarageController : MonoBehaviour
 			hash13.Add("time",0.3f);
 			hash13.Add("delay",0.5f);
 			hash13.Add("easetype",@"spring");
-			iTween.MoveTo(d15, hash13);
+			iTween.MoveTo(bar6, hash13);
 		};
 		if(curDistrictIndexNum == 2) {
-			var d16 = bar7;
 			var hash14 = new Hashtable();
 			hash14.Add("x",0);
 			hash14.Add("y",0);
@@ -998,8 +936,7 @@ public class MainGarageController : MonoBehaviour
 			hash14.Add("time",0.3f);
 			hash14.Add("delay",0.3f);
 			hash14.Add("easetype",@"spring");
-			iTween.MoveTo(d16, hash14);
-			var d17 = bar8;
+			iTween.MoveTo(bar7, hash14);
 			var hash15 = new Hashtable();
 			hash15.Add("x",0);
 			hash15.Add("y",0);
@@ -1007,8 +944,7 @@ public class MainGarageController : MonoBehaviour
 			hash15.Add("time",0.3f);
 			hash15.Add("delay",0.4f);
 			hash15.Add("easetype",@"spring");
-			iTween.MoveTo(d17, hash15);
-			var d18 = bar9;
+			iTween.MoveTo(bar8, hash15);
 			var hash16 = new Hashtable();
 			hash16.Add("x",0);
 			hash16.Add("y",0);
@@ -1016,7 +952,7 @@ public class MainGarageController : MonoBehaviour
 			hash16.Add("time",0.3f);
 			hash16.Add("delay",0.5f);
 			hash16.Add("easetype",@"spring");
-			iTween.MoveTo(d18, hash16);
+			iTween.MoveTo(bar9, hash16);
 		};
 	}
 }
