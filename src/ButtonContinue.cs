@@ -29,7 +29,7 @@ public class ButtonContinue : MonoBehaviour
 		}
 		// Expects the instantiated end screen in the scene; the clone suffix is part of its name.
 		GameObject endSystem = GameObject.Find("EndScreen(Clone)");
-		EndScreenController endScreen = ((EndScreenController) ((EndScreenController)endSystem.GetComponent("EndScreenController")));
+		EndScreenController endScreen = (EndScreenController)endSystem.GetComponent("EndScreenController");
 		endScreen.jumpToSection = "garage";
 		// Level 9 goes to the menu instead of the garage.
 		if (Globals.curLevel == 9)

@@ -27,7 +27,7 @@ public class ButtonMenu : MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		GameObject endSystem = GameObject.Find("EndScreen(Clone)");
-		EndScreenController endScreen = ((EndScreenController) ((EndScreenController)endSystem.GetComponent("EndScreenController")));
+		EndScreenController endScreen = (EndScreenController)endSystem.GetComponent("EndScreenController");
 		endScreen.jumpToSection = "menu";
 		endScreen.StartCoroutine_Auto(endScreen.AnimOut());
 		endScreen.FadeAudioOut();

@@ -23,7 +23,7 @@ public class ButtonRetry : MonoBehaviour
 	public virtual void OnMouseDown()
 	{
 		GameObject endSystem = GameObject.Find("EndScreen(Clone)");
-		EndScreenController endScreen = ((EndScreenController) ((EndScreenController)endSystem.GetComponent("EndScreenController")));
+		EndScreenController endScreen = (EndScreenController)endSystem.GetComponent("EndScreenController");
 		// The "retry" section is handled by the end screen after its out animation.
 		endScreen.jumpToSection = "retry";
 		endScreen.StartCoroutine_Auto(endScreen.AnimOut());

@@ -426,7 +426,7 @@ public class MainGame : MonoBehaviour
 	public IEnumerator ShowWhiteFlash()
 	{
 		object whiteFlash = Instantiate(whiteFlashRespawn, transform.position, transform.rotation);
-		iTween.ColorTo(((GameObject)RuntimeServices.Coerce(whiteFlash, typeof(GameObject))), new Color(1, 1, 1, 0), 0.4f);
+		iTween.ColorTo((GameObject)whiteFlash, new Color(1, 1, 1, 0), 0.4f);
 		yield return new WaitForSeconds(0.4f);
 		UnityRuntimeServices.Invoke(whiteFlash, "SetActiveRecursively", new object[]
 		{

@@ -45,7 +45,7 @@ public class NitroController : MonoBehaviour
 		nitroLoopAudio.volume = 0.3f;
 		// Held as an untyped object, so the camera distance is read and written by property name
 		// at runtime.
-		mainCamController = ((SmoothFollow) UnityEngine.Camera.main.GetComponent(typeof(SmoothFollow)));
+		mainCamController = UnityEngine.Camera.main.GetComponent(typeof(SmoothFollow));
 	}
 
 	public virtual void Update()
@@ -71,10 +71,10 @@ public class NitroController : MonoBehaviour
 	/// </summary>
 	public virtual IEnumerator StartNitro()
 	{
-		if ((UnityEngine.Object)flame1) { flame1.emit = true; }
-		if ((UnityEngine.Object)flame2) { flame2.emit = true; }
-		if ((UnityEngine.Object)flame3) { flame3.emit = true; }
-		if ((UnityEngine.Object)flame4) { flame4.emit = true; }
+		if (flame1) { flame1.emit = true; }
+		if (flame2) { flame2.emit = true; }
+		if (flame3) { flame3.emit = true; }
+		if (flame4) { flame4.emit = true; }
 		nitroOnAudio.Play();
 		nitroLoopAudio.Play();
 		// Saved before the zoom so the return tween goes back to this distance.
@@ -111,10 +111,10 @@ public class NitroController : MonoBehaviour
 	/// </summary>
 	public virtual void KillNitro()
 	{
-		if ((UnityEngine.Object)flame1) { flame1.emit = false; }
-		if ((UnityEngine.Object)flame2) { flame2.emit = false; }
-		if ((UnityEngine.Object)flame3) { flame3.emit = false; }
-		if ((UnityEngine.Object)flame4) { flame4.emit = false; }
+		if (flame1) { flame1.emit = false; }
+		if (flame2) { flame2.emit = false; }
+		if (flame3) { flame3.emit = false; }
+		if (flame4) { flame4.emit = false; }
 		nitroLoopAudio.Stop();
 		nitroOffAudio.Play();
 	}

@@ -21,13 +21,11 @@ public class PoliceCrashController : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision collision)
 {
-	IEnumerator enumerator = collision.contacts.GetEnumerator();
-	while (enumerator.MoveNext())
+	foreach (ContactPoint pccont in collision.contacts)
 	{
-		ContactPoint pccont = (ContactPoint) enumerator.Current;
-		if (RuntimeServices.EqualityOperator(UnityRuntimeServices.GetProperty(pccont.otherCollider, "name"), "Collider_BottomAI") && Globals.curLevel == 6)
+		if (pccont.otherCollider.name == "Collider_BottomAI" && Globals.curLevel == 6)
 		{
-			((MainGame)((mainGO.GetComponent("MainGame"))as MainGame)).StopTimer();
+			(mainGO.GetComponent("MainGame") as MainGame).StopTimer();
 		}
 	}
 }

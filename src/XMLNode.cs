@@ -39,7 +39,7 @@ public class XMLNode : Hash {
 			if (hasHitList)
 			{
 				object curChild = curList[UnityBuiltins.parseInt(pathParts[i])];
-				cur = (XMLNode)RuntimeServices.Coerce(curChild, typeof(XMLNode));
+				cur = (XMLNode)curChild;
 				curObj = curChild;
 				hasHitList = false;
 				continue;
@@ -48,7 +48,7 @@ public class XMLNode : Hash {
 			curObj = cur[pathParts[i]];
 			if (curObj is UnityScript.Lang.Array)
 			{
-				curList = (curObj as UnityScript.Lang.Array) as XMLNodeList;
+				curList = curObj as XMLNodeList;
 				hasHitList = true;
 				continue;
 			}
@@ -59,7 +59,7 @@ public class XMLNode : Hash {
 				{
 					prevParts = prevParts + ">" + pathParts[j];
 				}
-				Debug.Log(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("xml path search truncated. Wanted: ", path), " got: "), prevParts));
+				Debug.Log("xml path search truncated. Wanted: " + path + " got: " + prevParts);
 			}
 			return curObj;
 		}

@@ -78,11 +78,6 @@ namespace Boo.Lang.Runtime
 		{
 			return Equals(lhs, rhs);
 		}
-
-		public static string op_Addition(string lhs, string rhs)
-		{
-			return lhs + rhs;
-		}
 	}
 }
 
