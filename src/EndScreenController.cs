@@ -444,7 +444,7 @@ public class EndScreenController : MonoBehaviour {
 		leaderboardItemsArr = new UnityScript.Lang.Array();
 		
 		int randNum = Random.Range(1, 100000);
-        string URL_xml = @"unityapi/getUserInfo/"; ;
+        string URL_xml = @"unityapi/getUserInfo/";
 
 		// Start a download of the given URL
 		WWW tWWW = new WWW (URL_xml);

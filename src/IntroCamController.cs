@@ -55,7 +55,6 @@ public class IntroCamController : MonoBehaviour {
 		transform.rotation = panStart1.rotation;
 		yield return new WaitForSeconds(0.1f);
 		{
-			GameObject gameObject = this.gameObject;
 			Hash table = new Hash();
 			table.Add("x", panEnd1.position.x);
 			table.Add("y", panEnd1.position.y);
@@ -81,9 +80,8 @@ public class IntroCamController : MonoBehaviour {
 		transform.position = panStart2.position;
 		transform.rotation = panStart2.rotation;
 		cam1.SendMessage("fadeIn");
-		yield return new WaitForSeconds(0.050000f);
+		yield return new WaitForSeconds(0.05f);
 		{
-			GameObject gameObject = this.gameObject;
 			Hash table = new Hash();
 			table.Add("x", panEnd2.position.x);
 			table.Add("y", panEnd2.position.y);
@@ -107,15 +105,14 @@ public class IntroCamController : MonoBehaviour {
 		transform.position = panStart3.position;
 		transform.rotation = panStart3.rotation;
 		cam1.SendMessage("fadeIn");
-		yield return new WaitForSeconds(0.050000f);
+		yield return new WaitForSeconds(0.05f);
 		{
-			GameObject gameObject = this.gameObject;
 			Hash table = new Hash();
 			table.Add("x", panEnd3.position.x);
 			table.Add("y", panEnd3.position.y);
 			table.Add("z", panEnd3.position.z);
 			// This last move sets no oncomplete; the waits below end the sequence instead.
-			table.Add("time", 2.900000f);
+			table.Add("time", 2.9f);
 			table.Add("easetype", "linear");
 			iTween.MoveTo(gameObject, table);
 		}
@@ -123,7 +120,7 @@ public class IntroCamController : MonoBehaviour {
 		// move has ended.
 		yield return new WaitForSeconds(2f);
 		cam1.SendMessage("fadeOut");
-		yield return new WaitForSeconds(1.200000f);
+		yield return new WaitForSeconds(1.2f);
 		Globals.showIntro = false;
 		Application.LoadLevel("FastFive");
 	}

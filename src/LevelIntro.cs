@@ -54,62 +54,59 @@ public class LevelIntro : MonoBehaviour
 	{
 		// Parks the top banner at y 0.5 and the bottom at -0.5 before Start tweens them to y 0, so
 		// both slide in from off-centre.
-		float num = 0.5f;
-		Vector3 vector = levelIntroTop.transform.position;
-		float num2 = (vector.y = num);
-		Vector3 vector2 = (levelIntroTop.transform.position = vector);
-		float num3 = -0.5f;
-		Vector3 vector3 = levelIntroBottom.transform.position;
-		float num4 = (vector3.y = num3);
-		Vector3 vector4 = (levelIntroBottom.transform.position = vector3);
+		Vector3 topPosition = levelIntroTop.transform.position;
+		topPosition.y = 0.5f;
+		levelIntroTop.transform.position = topPosition;
+		Vector3 bottomPosition = levelIntroBottom.transform.position;
+		bottomPosition.y = -0.5f;
+		levelIntroBottom.transform.position = bottomPosition;
 	}
 
 	public virtual IEnumerator Start()
 	{
 		// A curLevel outside 1 to 9 matches no branch and leaves whatever textures the GUITextures
 		// already had.
-		int switchValue = Globals.curLevel;
-		if (switchValue == 1)
+		if (Globals.curLevel == 1)
 		{
 			levelTitleGUITexture.texture = levelTitle1;
 			levelDirectionGUITexture.texture = levelDirections1;
 		}
-		if (switchValue == 2)
+		if (Globals.curLevel == 2)
 		{
 			levelTitleGUITexture.texture = levelTitle2;
 			levelDirectionGUITexture.texture = levelDirections2;
 		}
-		if (switchValue == 3)
+		if (Globals.curLevel == 3)
 		{
 			levelTitleGUITexture.texture = levelTitle3;
 			levelDirectionGUITexture.texture = levelDirections3;
 		}
-		if (switchValue == 4)
+		if (Globals.curLevel == 4)
 		{
 			levelTitleGUITexture.texture = levelTitle4;
 			levelDirectionGUITexture.texture = levelDirections4;
 		}
-		if (switchValue == 5)
+		if (Globals.curLevel == 5)
 		{
 			levelTitleGUITexture.texture = levelTitle5;
 			levelDirectionGUITexture.texture = levelDirections5;
 		}
-		if (switchValue == 6)
+		if (Globals.curLevel == 6)
 		{
 			levelTitleGUITexture.texture = levelTitle6;
 			levelDirectionGUITexture.texture = levelDirections6;
 		}
-		if (switchValue == 7)
+		if (Globals.curLevel == 7)
 		{
 			levelTitleGUITexture.texture = levelTitle7;
 			levelDirectionGUITexture.texture = levelDirections7;
 		}
-		if (switchValue == 8)
+		if (Globals.curLevel == 8)
 		{
 			levelTitleGUITexture.texture = levelTitle8;
 			levelDirectionGUITexture.texture = levelDirections8;
 		}
-		if (switchValue == 9)
+		if (Globals.curLevel == 9)
 		{
 			levelTitleGUITexture.texture = levelTitle9;
 			levelDirectionGUITexture.texture = levelDirections9;

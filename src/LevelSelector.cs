@@ -40,11 +40,11 @@ public class LevelSelector : MonoBehaviour
             Globals.curLevel = (int) levelNum;
             ((MainGarageController) mainGO.GetComponent("MainGarageController")).AnimOut();
             // Leaves 0.5 s for the garage exit animation before the fade starts.
-            yield return new WaitForSeconds(0.500000f);
+            yield return new WaitForSeconds(0.5f);
             Camera.main.SendMessage("fadeOut");
             ((MainGarageController) mainGO.GetComponent("MainGarageController")).FadeAudioOut();
             // Leaves 1.2 s for the fade and audio fade before the scene loads.
-            yield return new WaitForSeconds(1.200000f);
+            yield return new WaitForSeconds(1.2f);
             // curLevel is set again just before loading, so the value from this click is the one
             // the scene sees.
             Globals.curLevel = (int) levelNum;

@@ -43,22 +43,22 @@ public class ProgressBar : MonoBehaviour
         mainGO = GameObject.Find("MainGO");
         // Waits one short delay before reading the target times from MainGame, so they are read
         // only after this pause.
-        yield return new WaitForSeconds(0.100000f);
+        yield return new WaitForSeconds(0.1f);
         goldTime = ((MainGame) mainGO.GetComponent("MainGame")).targetTimeGold;
         silverTime = ((MainGame) mainGO.GetComponent("MainGame")).targetTimeSilver;
         bronzeTime = ((MainGame) mainGO.GetComponent("MainGame")).targetTimeBronze;
         // Marks are laid out so that bronze time maps to the full 600 px width. Each mark is
         // shifted left by half its 40 px width so that it is centred on its time. For example,
         // gold 30 and bronze 60 give 300 - 300 - 20 = -20, which centres the gold mark mid-bar.
-        float goldPos = goldTime / bronzeTime * (float) progressBarWidth - (float) progressBarWidth / 2f - (float) barWidth / 2f;
-        float silverPos = silverTime / bronzeTime * (float) progressBarWidth - (float) progressBarWidth / 2f - (float) barWidth / 2f;
+        float goldPos = goldTime / bronzeTime * progressBarWidth - progressBarWidth / 2f - barWidth / 2f;
+        float silverPos = silverTime / bronzeTime * progressBarWidth - progressBarWidth / 2f - barWidth / 2f;
         // Bronze always sits centred on the right end, at 300 - 20 = 280.
         int bronzePos = progressBarWidth / 2 - barWidth / 2;
-        progressGold.pixelInset = new Rect(goldPos, (float) barYPos, (float) barWidth, (float) barHeight);
-        progressSilver.pixelInset = new Rect(silverPos, (float) barYPos, (float) barWidth, (float) barHeight);
-        progressBronze.pixelInset = new Rect(bronzePos, (float) barYPos, (float) barWidth, (float) barHeight);
+        progressGold.pixelInset = new Rect(goldPos, barYPos, barWidth, barHeight);
+        progressSilver.pixelInset = new Rect(silverPos, barYPos, barWidth, barHeight);
+        progressBronze.pixelInset = new Rect(bronzePos, barYPos, barWidth, barHeight);
         // The 155 px marker starts centred on the bar's left end: -300 - 77 = -377.
-        progressCurTime.pixelInset = new Rect((float) (-progressBarWidth / 2 - 77), (float) barYPos, 155f, 24f);
+        progressCurTime.pixelInset = new Rect(-progressBarWidth / 2 - 77, barYPos, 155f, barHeight);
     }
     
     public virtual void Update()
@@ -68,7 +68,6 @@ public class ProgressBar : MonoBehaviour
         if (Globals.drivingIsActive && !timeHasStarted)
         {
             timeHasStarted = true;
-            GameObject gameObject = base.gameObject;
             Hash hash = new Hash();
             // Sweeps from -300 to 300 over bronzeTime seconds, so the marker reaches the right end
             // exactly when bronze time runs out.

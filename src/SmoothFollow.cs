@@ -68,11 +68,10 @@ public class SmoothFollow : MonoBehaviour {
 		transform.position -= currentRotation * Vector3.forward * distance;
 		
 		// Set the height of the camera to wantedHeight
-		var temp=currentHeight;
 		// position is a struct property, so it is copied, changed and assigned back.
-		var temp2 = transform.position;
-		temp2.y = temp;
-		transform.position = temp2;
+		var position = transform.position;
+		position.y = currentHeight;
+		transform.position = position;
 		
 		
 		// Always look at the target
