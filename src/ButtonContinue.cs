@@ -32,7 +32,7 @@ public class ButtonContinue : MonoBehaviour
 		EndScreenController endScreen = (EndScreenController)endSystem.GetComponent("EndScreenController");
 		endScreen.jumpToSection = "garage";
 		// Level 9 goes to the menu instead of the garage.
-		if (Globals.curLevel == 9)
+		if (Globals.curLevel == Globals.totalLevels)
 		{
 			endScreen.jumpToSection = "menu";
 		}

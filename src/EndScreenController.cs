@@ -171,8 +171,8 @@ public class EndScreenController : MonoBehaviour {
 		SetLevelMedal();
 
 		// if this is last level and game is at last level
-		if(Globals.curLevel == 9 && Globals.levelsUnlocked == 9){
-			Globals.levelsUnlocked = 9;
+		if(Globals.curLevel == Globals.totalLevels && Globals.levelsUnlocked == Globals.totalLevels){
+			Globals.levelsUnlocked = Globals.totalLevels;
 			Globals.carsUnlocked = 7;
 			Globals.curCarNum = 7;
 			Globals.freeRoamIsLocked = false;

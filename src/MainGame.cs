@@ -414,7 +414,7 @@ public class MainGame : MonoBehaviour
 		Globals.drivingIsActive = false;
 		Instantiate(endScreen, transform.position, transform.rotation);
 		// Finishing level 9 unlocks free roam.
-		if ((Globals.curLevel == 9))
+		if ((Globals.curLevel == Globals.totalLevels))
 		{
 			Globals.freeRoamIsLocked = false;
 		}
