@@ -21,9 +21,9 @@ public class PoliceCrashController : MonoBehaviour
 	/// </summary>
 	public virtual void OnCollisionEnter(Collision collision)
 {
-	foreach (ContactPoint pccont in collision.contacts)
+	foreach (ContactPoint contact in collision.contacts)
 	{
-		if (pccont.otherCollider.name == "Collider_BottomAI" && Globals.curLevel == 6)
+		if (contact.otherCollider.name == "Collider_BottomAI" && Globals.curLevel == 6)
 		{
 			(mainGO.GetComponent("MainGame") as MainGame).StopTimer();
 		}
